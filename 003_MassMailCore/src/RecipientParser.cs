@@ -34,7 +34,7 @@ namespace MassMail.Core
 
             // Splitting on both CR and LF with empty entries removed handles Windows and Unix line
             // ends and skips blank lines.
-            string[] lines = data.Split(Environment.NewLine.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            string[] lines = data.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 
             foreach (string line in lines)
             {

@@ -55,6 +55,19 @@ namespace MassMail.Core
         /// <param name="recipient">The recipient.</param>
         public static void SendTemplate(EmailTemplateType type, Recipient recipient)
         {
+            // Sent through the first stored server; with no template or no server nothing is sent.
+            EmailTemplate template = EmailTemplate.Load(type);
+            Servers servers = Servers.Load();
+            if (template == null || servers.Count == 0)
+            {
+                return;
+            }
+
+            MailMessage message = new MailMessage(servers[0].GetFromAddress(), recipient.ToMailAddress());
+            message.Subject = template.Subject;
+            message.Body = template.Body;
+            servers[0].ToSmtpClient().Send(message);
+            message.Dispose();
         }
 
         /// <summary>
