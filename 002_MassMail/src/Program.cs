@@ -78,6 +78,13 @@ namespace MassMail
             // Without the refresh, ConfigurationManager keeps serving the cached section and Main
             // would still see the old or missing "Connection".
             ConfigurationManager.RefreshSection(config.ConnectionStrings.SectionInformation.SectionName);
+            // Mono's RefreshSection keeps its cached section, which stays writable: the new entry
+            // goes there too.
+            if (!ConfigurationManager.ConnectionStrings.IsReadOnly())
+            {
+                ConfigurationManager.ConnectionStrings.Remove("Connection");
+                ConfigurationManager.ConnectionStrings.Add(new ConnectionStringSettings("Connection", connectionString));
+            }
             // Only a newly created connection builds the database. An existing one relies on the
             // upgrade in Main.
             if (created)
