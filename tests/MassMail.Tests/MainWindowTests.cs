@@ -41,10 +41,58 @@ namespace MassMail.Tests
             return (T)_form.Controls.Find(name, true)[0];
         }
 
+        /// <summary>
+        /// Selects the button's tab, as a user must, then clicks it.
+        /// </summary>
         private void Click(string button)
         {
-            Find<Button>(button).PerformClick();
+            Button control = Find<Button>(button);
+            Find<TabControl>("tabMain").SelectedTab = (TabPage)control.Parent;
             Application.DoEvents();
+            control.PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Clicks a button whose handler shows a modal message, and closes that message as a user
+        /// presses OK.
+        /// </summary>
+        private void ClickAndCloseMessage(string button)
+        {
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
+            {
+                timer.Interval = 100;
+                timer.Tick += delegate
+                {
+                    foreach (Form form in Application.OpenForms)
+                    {
+                        if (form != _form && form.Modal)
+                        {
+                            form.Close();
+                            break;
+                        }
+                    }
+                };
+                timer.Start();
+                Click(button);
+            }
+        }
+
+        private static Group SaveGroup(string name)
+        {
+            Group group = new Group();
+            group.Name = name;
+            group.Save();
+            return group;
+        }
+
+        private static void Subscribe(string lines, params Group[] groups)
+        {
+            Groups chosen = new Groups();
+            chosen.AddRange(groups);
+            RecipientParser parser = new RecipientParser();
+            parser.Parse(lines, chosen);
+            parser.Recipients.Save(true, chosen);
         }
 
         private static bool PumpUntil(Func<bool> done)
@@ -102,6 +150,92 @@ namespace MassMail.Tests
             Assert.Contains("Subject: Issue 2", _sink.Messages[0]);
             Assert.Contains("text/html", _sink.Messages[0]);
             Assert.Contains("Content-ID: <" + Path.GetFileName(picture) + ">", _sink.Messages[0], StringComparison.OrdinalIgnoreCase);
+        }
+
+        [Theory]
+        [InlineData(GroupAction.DELETE, 1, 1)]
+        [InlineData(GroupAction.MOVE, 3, 3)]
+        [InlineData(GroupAction.NOTHING, 3, 2)]
+        public void Removing_a_group_deletes_moves_or_keeps_its_recipients(GroupAction action, int recipients, int inOther)
+        {
+            Group news = SaveGroup("News");
+            Group other = SaveGroup("Other");
+            Subscribe("ann@example.org\nbob@example.org", news);
+            Subscribe("bob@example.org\ncarl@example.org", other);
+            Open();
+
+            ListBox groups = Find<ListBox>("lstGroups");
+            groups.SelectedIndex = groups.FindStringExact("News");
+            Find<ComboBox>("cboGroupAction").SelectedItem = action;
+            ComboBox moveTo = Find<ComboBox>("cboMoveTo");
+            moveTo.SelectedIndex = moveTo.FindStringExact("Other");
+            Click("btnRemoveGroup");
+
+            Assert.Null(Group.Load(news.Guid));
+            Assert.Equal(recipients, Recipients.Load().Count);
+            Assert.Equal(inOther, Recipients.Load(other.Guid).Count);
+            Assert.Equal(-1, groups.FindStringExact("News"));
+            Assert.Equal(-1, Find<ComboBox>("cboGroup").FindStringExact("News"));
+        }
+
+        [Fact]
+        public void Subscribe_tab_subscribes_and_unsubscribes_the_lines_in_the_checked_groups()
+        {
+            new Server("127.0.0.1", _sink.Port, false, "", "", "news@example.org").Save();
+            EmailTemplate template = new EmailTemplate();
+            template.Subject = "Welcome";
+            template.Save();
+            Group news = SaveGroup("News");
+            Group other = SaveGroup("Other");
+            Open();
+            CheckedListBox groups = Find<CheckedListBox>("clbGroups");
+            groups.SetItemChecked(groups.FindStringExact("News"), true);
+            Find<CheckBox>("chkSendEmail").Checked = false;
+            Find<TextBox>("txtLines").Text = "Ann Lee ann@example.org\r\nbob@example.org";
+
+            ClickAndCloseMessage("btnSubscribe");
+
+            Assert.Equal(2, Recipients.Load(news.Guid).Count);
+            Assert.Empty(Recipients.Load(other.Guid));
+            Assert.Equal(2, Find<DataGridView>("dgvRecipients").Rows.Count);
+
+            Find<TextBox>("txtLines").Text = "bob@example.org";
+            ClickAndCloseMessage("btnUnsubscribe");
+
+            Assert.Equal("ann@example.org", Recipients.Load()[0].Email);
+            Assert.Single(Recipients.Load());
+            Assert.Equal(0, _sink.Received);
+        }
+
+        [Fact]
+        public void Templates_and_servers_tabs_save_an_edit_in_place_and_new_ones_beside_it()
+        {
+            Open();
+            Find<ComboBox>("cboTemplateType").SelectedItem = EmailTemplateType.Unsubscribe;
+            Find<TextBox>("txtTemplateSubject").Text = "Goodbye";
+            Click("btnSaveTemplate");
+            Find<ListBox>("lstTemplates").SelectedIndex = 0;
+            Find<TextBox>("txtTemplateBody").Text = "Sorry to see you go.";
+            Click("btnSaveTemplate");
+
+            Assert.Single(EmailTemplates.Load());
+            Assert.Equal("Sorry to see you go.", EmailTemplate.Load(EmailTemplateType.Unsubscribe).Body);
+
+            Find<TextBox>("txtHost").Text = "smtp.example.org";
+            Find<TextBox>("txtPassword").Text = "secret";
+            Click("btnSaveServer");
+            Find<ListBox>("lstServers").SelectedIndex = 0;
+            Find<NumericUpDown>("numPort").Value = 587;
+            Click("btnSaveServer");
+            Click("btnNewServer");
+            Find<TextBox>("txtHost").Text = "backup.example.org";
+            Click("btnSaveServer");
+
+            Servers servers = Servers.Load();
+            Assert.Equal(2, servers.Count);
+            Assert.Equal(587, servers.Find(s => s.Host == "smtp.example.org").Port);
+            Assert.Equal("secret", servers.Find(s => s.Host == "smtp.example.org").Password);
+            Assert.Equal(2, Find<ComboBox>("cboServer").Items.Count);
         }
     }
 }
