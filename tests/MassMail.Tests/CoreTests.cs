@@ -21,14 +21,7 @@ namespace MassMail.Tests
             _sink.Dispose();
         }
 
-        private Server SaveSinkServer()
-        {
-            Server server = new Server("127.0.0.1", _sink.Port, false, "", "", "news@example.org");
-            server.Save();
-            return server;
-        }
-
-        private static Group SaveGroup(string name)
+        internal static Group SaveGroup(string name)
         {
             Group group = new Group();
             group.Name = name;
@@ -45,7 +38,7 @@ namespace MassMail.Tests
             template.Save();
         }
 
-        private static Recipients Subscribe(string lines, bool checkForDuplicates, params Group[] groups)
+        internal static Recipients Subscribe(string lines, bool checkForDuplicates, params Group[] groups)
         {
             Groups chosen = new Groups();
             chosen.AddRange(groups);
@@ -85,7 +78,7 @@ namespace MassMail.Tests
         [Fact]
         public void Subscribe_saves_valid_lines_counts_duplicates_and_mails_the_template()
         {
-            SaveSinkServer();
+            _sink.SaveServer();
             SaveTemplate(EmailTemplateType.Subscribe, "Welcome");
             Group group = SaveGroup("News");
             Subscribe("Ann Lee <ann@example.org>", false, group);
@@ -121,7 +114,7 @@ namespace MassMail.Tests
         [Fact]
         public void Unsubscribe_counts_and_deletes_a_recipient_left_in_no_group()
         {
-            SaveSinkServer();
+            _sink.SaveServer();
             SaveTemplate(EmailTemplateType.Unsubscribe, "Goodbye");
             Group news = SaveGroup("News");
             Group offers = SaveGroup("Offers");
@@ -182,7 +175,7 @@ namespace MassMail.Tests
         [Fact]
         public void Send_mails_each_recipient_of_the_group_and_reports_progress()
         {
-            Server server = SaveSinkServer();
+            Server server = _sink.SaveServer();
             Group group = SaveGroup("News");
             Subscribe("ann@example.org\r\nbob@example.org", false, group);
             Subscribe("carl@example.org", false, SaveGroup("Other"));

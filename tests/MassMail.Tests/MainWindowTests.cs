@@ -78,23 +78,6 @@ namespace MassMail.Tests
             }
         }
 
-        private static Group SaveGroup(string name)
-        {
-            Group group = new Group();
-            group.Name = name;
-            group.Save();
-            return group;
-        }
-
-        private static void Subscribe(string lines, params Group[] groups)
-        {
-            Groups chosen = new Groups();
-            chosen.AddRange(groups);
-            RecipientParser parser = new RecipientParser();
-            parser.Parse(lines, chosen);
-            parser.Recipients.Save(true, chosen);
-        }
-
         private static bool PumpUntil(Func<bool> done)
         {
             Stopwatch watch = Stopwatch.StartNew();
@@ -121,15 +104,8 @@ namespace MassMail.Tests
         [Fact]
         public void Send_tab_mails_an_html_message_with_its_embedded_file_to_the_chosen_group()
         {
-            new Server("127.0.0.1", _sink.Port, false, "", "", "news@example.org").Save();
-            Group group = new Group();
-            group.Name = "News";
-            group.Save();
-            RecipientParser parser = new RecipientParser();
-            Groups groups = new Groups();
-            groups.Add(group);
-            parser.Parse("ann@example.org\nbob@example.org", groups);
-            parser.Recipients.Save(false, groups);
+            _sink.SaveServer();
+            CoreTests.Subscribe("ann@example.org\nbob@example.org", false, CoreTests.SaveGroup("News"));
             string picture = Path.GetTempFileName();
             File.WriteAllText(picture, "picture");
             Open();
@@ -158,10 +134,10 @@ namespace MassMail.Tests
         [InlineData(GroupAction.NOTHING, 3, 2)]
         public void Removing_a_group_deletes_moves_or_keeps_its_recipients(GroupAction action, int recipients, int inOther)
         {
-            Group news = SaveGroup("News");
-            Group other = SaveGroup("Other");
-            Subscribe("ann@example.org\nbob@example.org", news);
-            Subscribe("bob@example.org\ncarl@example.org", other);
+            Group news = CoreTests.SaveGroup("News");
+            Group other = CoreTests.SaveGroup("Other");
+            CoreTests.Subscribe("ann@example.org\nbob@example.org", true, news);
+            CoreTests.Subscribe("bob@example.org\ncarl@example.org", true, other);
             Open();
 
             ListBox groups = Find<ListBox>("lstGroups");
@@ -181,12 +157,12 @@ namespace MassMail.Tests
         [Fact]
         public void Subscribe_tab_subscribes_and_unsubscribes_the_lines_in_the_checked_groups()
         {
-            new Server("127.0.0.1", _sink.Port, false, "", "", "news@example.org").Save();
+            _sink.SaveServer();
             EmailTemplate template = new EmailTemplate();
             template.Subject = "Welcome";
             template.Save();
-            Group news = SaveGroup("News");
-            Group other = SaveGroup("Other");
+            Group news = CoreTests.SaveGroup("News");
+            Group other = CoreTests.SaveGroup("Other");
             Open();
             CheckedListBox groups = Find<CheckedListBox>("clbGroups");
             groups.SetItemChecked(groups.FindStringExact("News"), true);

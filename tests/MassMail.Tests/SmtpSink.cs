@@ -27,6 +27,16 @@ namespace MassMail.Tests
         }
 
         /// <summary>
+        /// Stores a server that sends to this sink.
+        /// </summary>
+        public MassMail.Core.Server SaveServer()
+        {
+            MassMail.Core.Server server = new MassMail.Core.Server("127.0.0.1", Port, false, "", "", "news@example.org");
+            server.Save();
+            return server;
+        }
+
+        /// <summary>
         /// Waits up to ten seconds for count messages.
         /// </summary>
         public bool WaitFor(int count)
