@@ -24,9 +24,9 @@ NVARCHAR, INTN, BITN, GUID, FLTN = 0xE7, 0x26, 0x68, 0x24, 0x6D
 
 
 class SqlError(Exception):
-    def __init__(self, number, message, severity=16):
+    def __init__(self, number, message):
         super().__init__(message)
-        self.number, self.severity = number, severity
+        self.number = number
 
 
 def b_varchar(text):
@@ -235,7 +235,7 @@ class Connection(socketserver.BaseRequestHandler):
 
     def open(self, name):
         if name.lower() != 'master' and not os.path.exists(self.path(name)):
-            raise SqlError(4060, 'Cannot open database "%s" requested by the login. The login failed.' % name, 11)
+            raise SqlError(4060, 'Cannot open database "%s" requested by the login. The login failed.' % name)
         self.db = sqlite3.connect(self.path(name), isolation_level=None, timeout=30)
         self.db.execute('CREATE TABLE IF NOT EXISTS %s (name TEXT PRIMARY KEY COLLATE NOCASE, body TEXT)' % PROCEDURES)
         self.database = name
