@@ -49,18 +49,20 @@ namespace MassMail
                         MessageBox.Show("You will need to restart MassMail for the changes to take effect.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
-                // This still runs after a failed connection test, even if the user changed the
-                // settings.
-                try
+                // Only a connection that nothing in this run has failed on is brought up to date.
+                if (!_exception)
                 {
-                    var dbSetting = Setting.Load("DBVersion");
-                    // A missing DBVersion setting or a value that doesn't parse drops into the
-                    // catch, which upgrades from version 0.
-                    Builder.UpdateDatabase(int.Parse(dbSetting.Value));
-                }
-                catch
-                {
-                    Builder.UpdateDatabase(0);
+                    try
+                    {
+                        var dbSetting = Setting.Load("DBVersion");
+                        // A missing DBVersion setting or a value that doesn't parse drops into the
+                        // catch, which upgrades from version 0.
+                        Builder.UpdateDatabase(int.Parse(dbSetting.Value));
+                    }
+                    catch
+                    {
+                        Builder.UpdateDatabase(0);
+                    }
                 }
             }
             if (!_exception)

@@ -256,14 +256,18 @@ namespace MassMail
             LoadRecipients();
         }
 
+        /// <summary>
+        /// Saves every row that the grid shows, so that an edit already committed by moving to
+        /// another row is kept too.
+        /// </summary>
         private void btnSaveRecipient_Click(object sender, EventArgs e)
         {
             dgvRecipients.EndEdit();
-            if (dgvRecipients.CurrentRow != null)
+            foreach (DataGridViewRow row in dgvRecipients.Rows)
             {
-                ((Recipient)dgvRecipients.CurrentRow.DataBoundItem).Save();
-                LoadRecipients();
+                ((Recipient)row.DataBoundItem).Save();
             }
+            LoadRecipients();
         }
 
         private void btnDeleteRecipient_Click(object sender, EventArgs e)

@@ -144,6 +144,16 @@ namespace MassMail.Core
                 // The same message object is reused for every recipient, with only the To list
                 // replaced each time.
                 message.To.Add(_recipients[i].ToMailAddress());
+                // Mono's SmtpClient reads each view and linked resource from where the last send
+                // left its stream, so they are rewound for every recipient.
+                foreach (AlternateView view in message.AlternateViews)
+                {
+                    view.ContentStream.Position = 0;
+                    foreach (LinkedResource resource in view.LinkedResources)
+                    {
+                        resource.ContentStream.Position = 0;
+                    }
+                }
 
                 try
                 {

@@ -123,9 +123,14 @@ namespace MassMail.Tests
             Assert.Equal(2, progress.Maximum);
             Assert.Equal(2, progress.Value);
             Assert.True(_sink.WaitFor(2));
-            Assert.Contains("Subject: Issue 2", _sink.Messages[0]);
-            Assert.Contains("text/html", _sink.Messages[0]);
-            Assert.Contains("Content-ID: <" + Path.GetFileName(picture) + ">", _sink.Messages[0], StringComparison.OrdinalIgnoreCase);
+            foreach (string mail in _sink.Messages)
+            {
+                Assert.Contains("Subject: Issue 2", mail);
+                Assert.Contains("text/html", mail);
+                Assert.Contains("\"cid:" + Path.GetFileName(picture) + "\">", mail);
+                Assert.Contains("Content-ID: <" + Path.GetFileName(picture) + ">", mail, StringComparison.OrdinalIgnoreCase);
+                Assert.Contains(Convert.ToBase64String(File.ReadAllBytes(picture)), mail);
+            }
         }
 
         [Theory]
@@ -152,6 +157,26 @@ namespace MassMail.Tests
             Assert.Equal(inOther, Recipients.Load(other.Guid).Count);
             Assert.Equal(-1, groups.FindStringExact("News"));
             Assert.Equal(-1, Find<ComboBox>("cboGroup").FindStringExact("News"));
+        }
+
+        [Fact]
+        public void Recipients_tab_saves_an_edit_committed_by_moving_to_another_row()
+        {
+            CoreTests.Subscribe("ann@example.org\nbob@example.org", false, CoreTests.SaveGroup("News"));
+            Open();
+            DataGridView grid = Find<DataGridView>("dgvRecipients");
+            Find<TabControl>("tabMain").SelectedTab = (TabPage)grid.Parent;
+            Application.DoEvents();
+            string email = ((Recipient)grid.Rows[0].DataBoundItem).Email;
+
+            grid.CurrentCell = grid.Rows[0].Cells["colName"];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = "Ann Lee";
+            grid.CurrentCell = grid.Rows[1].Cells["colName"];
+            Click("btnSaveRecipient");
+
+            Assert.Equal("Ann Lee", Recipients.Load().Find(r => r.Email == email).Name);
+            Assert.Equal(2, grid.Rows.Count);
         }
 
         [Fact]
