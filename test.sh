@@ -13,4 +13,7 @@ stand_in=$!
 trap 'kill $stand_in; rm -rf "$data"' EXIT
 until python3 -c "import socket; socket.create_connection(('127.0.0.1', $port))" 2>/dev/null; do sleep 0.2; done
 sed -i "s/127\.0\.0\.1,[0-9]*/127.0.0.1,$port/" tests/MassMail.Tests/bin/Debug/net48/MassMail.Tests.exe.config
-xvfb-run -a dotnet test MassMail.sln --no-build
+# -noreset: by default Xvfb resets when its last client leaves, and a connection that comes in
+# during the reset fails. libgdiplus opens and closes the display before Mono's Windows Forms opens
+# its own, so the window tests could find no display now and then.
+xvfb-run -a -s "-screen 0 1280x1024x24 -noreset" dotnet test MassMail.sln --no-build
