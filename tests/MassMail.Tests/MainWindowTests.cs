@@ -42,13 +42,18 @@ namespace MassMail.Tests
         }
 
         /// <summary>
-        /// Selects the button's tab, as a user must, then clicks it.
+        /// Selects the control's tab, as a user must before using it.
         /// </summary>
+        private void ShowTab(Control control)
+        {
+            Find<TabControl>("tabMain").SelectedTab = (TabPage)control.Parent;
+            Application.DoEvents();
+        }
+
         private void Click(string button)
         {
             Button control = Find<Button>(button);
-            Find<TabControl>("tabMain").SelectedTab = (TabPage)control.Parent;
-            Application.DoEvents();
+            ShowTab(control);
             control.PerformClick();
             Application.DoEvents();
         }
@@ -165,8 +170,7 @@ namespace MassMail.Tests
             CoreTests.Subscribe("ann@example.org\nbob@example.org", false, CoreTests.SaveGroup("News"));
             Open();
             DataGridView grid = Find<DataGridView>("dgvRecipients");
-            Find<TabControl>("tabMain").SelectedTab = (TabPage)grid.Parent;
-            Application.DoEvents();
+            ShowTab(grid);
             string email = ((Recipient)grid.Rows[0].DataBoundItem).Email;
 
             grid.CurrentCell = grid.Rows[0].Cells["colName"];
