@@ -43,9 +43,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("EmailTemplateType", Type));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         /// <summary>
@@ -59,9 +65,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("EmailTemplateGuid", Guid));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
 
@@ -83,17 +95,22 @@ namespace MassMail.Core
             command.CommandType = System.Data.CommandType.StoredProcedure;
             command.Parameters.Add(new SqlParameter("EmailTemplateType", type));
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            while (reader.Read())
+            try
             {
-                template = EmailTemplate.Fill(reader);
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
+                while (reader.Read())
+                {
+                    template = EmailTemplate.Fill(reader);
+                }
+
+                reader.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return template;
         }

@@ -31,14 +31,20 @@ namespace MassMail.Core
             SqlCommand cmd = new SqlCommand("LoadEmailTemplates", new SqlConnection(ConfigurationManager.ConnectionStrings["Connection"].ConnectionString));
             cmd.CommandType = CommandType.StoredProcedure;
             cmd.Connection.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
-            while (reader.Read())
+            try
             {
-                result.Add(EmailTemplate.Fill(reader));
+                SqlDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
+                {
+                    result.Add(EmailTemplate.Fill(reader));
+                }
+                reader.Close();
             }
-            reader.Close();
-            cmd.Connection.Close();
-            cmd.Dispose();
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
 
             return result;
         }

@@ -43,17 +43,22 @@ namespace MassMail.Core
             command.CommandType = System.Data.CommandType.StoredProcedure;
             command.Parameters.Add(new SqlParameter("GroupName", name));
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            while (reader.Read())
+            try
             {
-                group = Group.Fill(reader);
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
+                while (reader.Read())
+                {
+                    group = Group.Fill(reader);
+                }
+
+                reader.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return group;
         }
@@ -73,17 +78,22 @@ namespace MassMail.Core
             command.CommandType = System.Data.CommandType.StoredProcedure;
             command.Parameters.Add(new SqlParameter("GroupGuid", guid));
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            while (reader.Read())
+            try
             {
-                group = Group.Fill(reader);
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
+                while (reader.Read())
+                {
+                    group = Group.Fill(reader);
+                }
+
+                reader.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return group;
         }
@@ -100,9 +110,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("GroupName", this.Name));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         /// <summary>
@@ -116,9 +132,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("GroupGuid", this.Guid));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         /// <summary>
@@ -138,7 +160,7 @@ namespace MassMail.Core
         }
 
         /// <summary>
-        /// Links one recipient to this group; the command is not disposed after it runs.
+        /// Links one recipient to this group.
         /// </summary>
         internal void SaveLinks(Recipient recipient)
         {
@@ -149,8 +171,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("GroupGuid", this.Guid));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
     }

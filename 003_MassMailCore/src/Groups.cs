@@ -29,14 +29,20 @@ namespace MassMail.Core
             SqlCommand cmd = new SqlCommand("LoadGroups", new SqlConnection(ConfigurationManager.ConnectionStrings["Connection"].ConnectionString));
             cmd.CommandType = CommandType.StoredProcedure;
             cmd.Connection.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
-            while (reader.Read())
+            try
             {
-                result.Add(Group.Fill(reader));
+                SqlDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
+                {
+                    result.Add(Group.Fill(reader));
+                }
+                reader.Close();
             }
-            reader.Close();
-            cmd.Connection.Close();
-            cmd.Dispose();
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
 
             return result;
         }
@@ -51,14 +57,20 @@ namespace MassMail.Core
             cmd.CommandType = CommandType.StoredProcedure;
             cmd.Parameters.Add(new SqlParameter("RecipientGuid", recipient.Guid));
             cmd.Connection.Open();
-            SqlDataReader reader = cmd.ExecuteReader();
-            while (reader.Read())
+            try
             {
-                result.Add(Group.Fill(reader));
+                SqlDataReader reader = cmd.ExecuteReader();
+                while (reader.Read())
+                {
+                    result.Add(Group.Fill(reader));
+                }
+                reader.Close();
             }
-            reader.Close();
-            cmd.Connection.Close();
-            cmd.Dispose();
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
 
             return result;
         }
@@ -73,8 +85,15 @@ namespace MassMail.Core
             cmd.CommandType = CommandType.StoredProcedure;
             cmd.Parameters.Add(new SqlParameter("RecipientGuid", recipient.Guid));
             cmd.Connection.Open();
-            cmd.ExecuteNonQuery();
-            cmd.Connection.Close();
+            try
+            {
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                cmd.Connection.Close();
+                cmd.Dispose();
+            }
 
             foreach (Group item in this)
             {

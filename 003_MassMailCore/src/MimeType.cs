@@ -12,7 +12,7 @@ namespace MassMail.Core
         /// </summary>
         private static string GetType(string Filename)
         {
-            string mime = "application/octetstream";
+            string mime = "application/octet-stream";
             string ext = System.IO.Path.GetExtension(Filename).ToLower();
             RegistryKey rk = Registry.ClassesRoot.OpenSubKey(ext);
             

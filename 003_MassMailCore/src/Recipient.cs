@@ -71,7 +71,7 @@ namespace MassMail.Core
                     return false; // Email Address empty.
                 }
 
-                Regex pattern = new Regex(@"[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\.)+[a-z0-9](?:[a-z0-9-]*[a-z0-9])?");
+                Regex pattern = new Regex(@"^[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\.)+[a-z0-9](?:[a-z0-9-]*[a-z0-9])?$");
                 return pattern.IsMatch(this.Email);
             }
         }
@@ -114,9 +114,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("RecipientEmail", this.Email));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             // The recipient row is written before its group links, so links never refer to a
             // recipient row that is missing.
@@ -138,23 +144,29 @@ namespace MassMail.Core
             command.CommandType = System.Data.CommandType.StoredProcedure;
             command.Parameters.Add(new SqlParameter("RecipientEmail", email));
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            // The procedure returns one row per group membership; the first row also fills in the
-            // recipient itself. A recipient with no groups returns no rows and so loads as null.
-            while (reader.Read())
+            try
             {
-                if (recipient == null)
-                {
-                    recipient = Recipient.Fill(reader);
-                }
-                recipient.Groups.Add(Group.Fill(reader));
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
+                // The procedure returns one row per group membership; the first row also fills in
+                // the recipient itself. A recipient with no groups returns no rows and so loads as
+                // null.
+                while (reader.Read())
+                {
+                    if (recipient == null)
+                    {
+                        recipient = Recipient.Fill(reader);
+                    }
+                    recipient.Groups.Add(Group.Fill(reader));
+                }
+
+                reader.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return recipient;
         }
@@ -172,9 +184,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("GroupGuid", group.Guid));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         /// <summary>
@@ -188,9 +206,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("RecipientGuid", this.Guid));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         /// <summary>
@@ -210,8 +234,8 @@ namespace MassMail.Core
 
         public MailAddress ToMailAddress()
         {
-            // Throws FormatException for an address MailAddress rejects, which ends the send loop,
-            // since only SmtpException is caught there.
+            // Throws FormatException for an address MailAddress rejects; the send loop logs that
+            // recipient as failed and goes on.
             return new MailAddress(this.Email, this.Name);
         }
     }

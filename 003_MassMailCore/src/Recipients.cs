@@ -120,19 +120,24 @@ namespace MassMail.Core
 
             command.CommandType = System.Data.CommandType.Text;
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            while (reader.Read())
+            try
             {
-                Recipient recipient = Recipient.Fill(reader);
-                recipient.Groups = Groups.Load(recipient);
-                recipients.Add(recipient);
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
+                while (reader.Read())
+                {
+                    Recipient recipient = Recipient.Fill(reader);
+                    recipient.Groups = Groups.Load(recipient);
+                    recipients.Add(recipient);
+                }
+
+                reader.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return recipients;
 
@@ -155,19 +160,24 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("GroupGuid", groupGuid));
 
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            while (reader.Read())
+            try
             {
-                Recipient recipient = Recipient.Fill(reader);
-                recipient.Groups = Groups.Load(recipient);
-                recipients.Add(recipient);
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
+                while (reader.Read())
+                {
+                    Recipient recipient = Recipient.Fill(reader);
+                    recipient.Groups = Groups.Load(recipient);
+                    recipients.Add(recipient);
+                }
+
+                reader.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return recipients;
 

@@ -66,7 +66,9 @@ namespace MassMail.Core
             MailMessage message = new MailMessage(servers[0].GetFromAddress(), recipient.ToMailAddress());
             message.Subject = template.Subject;
             message.Body = template.Body;
-            servers[0].ToSmtpClient().Send(message);
+            SmtpClient client = servers[0].ToSmtpClient();
+            client.Send(message);
+            client.Dispose();
             message.Dispose();
         }
 
@@ -141,9 +143,6 @@ namespace MassMail.Core
                 }
 
                 message.To.Clear();
-                // The same message object is reused for every recipient, with only the To list
-                // replaced each time.
-                message.To.Add(_recipients[i].ToMailAddress());
                 // Mono's SmtpClient reads each view and linked resource from where the last send
                 // left its stream, so they are rewound for every recipient.
                 foreach (AlternateView view in message.AlternateViews)
@@ -157,13 +156,16 @@ namespace MassMail.Core
 
                 try
                 {
+                    // The same message object is reused for every recipient, with only the To list
+                    // replaced each time.
+                    message.To.Add(_recipients[i].ToMailAddress());
                     _client.Send(message);
                     WriteLog(message.To[0].Address + " sent.", -1);
                 }
-                catch (System.Net.Mail.SmtpException ex)
+                catch (Exception ex)
                 {
-                    // error sending to recipient
-                    WriteLog(message.To[0].Address + " failed.", -1);
+                    // error sending to recipient, or an address that MailAddress rejects
+                    WriteLog(_recipients[i].Email + " failed.", -1);
                     WriteLog("Exception :" + ex.Message, -1);
                 }
 
@@ -173,6 +175,7 @@ namespace MassMail.Core
                 OnReportProgress("UPDATEPROGRESS", 1);
             }
 
+            _client.Dispose();
             WriteLog("Queue completed.", -1);
         }
 

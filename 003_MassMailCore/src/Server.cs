@@ -55,22 +55,27 @@ namespace MassMail.Core
         {
             Server server = null;
 
-            SqlCommand command = new SqlCommand("SELECT * FROM Servers WHERE Default=1",
+            SqlCommand command = new SqlCommand("SELECT * FROM Servers WHERE [Default]=1",
                 new SqlConnection(ConfigurationManager.ConnectionStrings["Connection"].ConnectionString));
             command.CommandType = System.Data.CommandType.Text;
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            while (reader.Read())
+            try
             {
-                server = Server.Fill(reader);
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
-            reader.Dispose();
+                while (reader.Read())
+                {
+                    server = Server.Fill(reader);
+                }
+
+                reader.Close();
+                reader.Dispose();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return server;
         }
@@ -91,9 +96,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("ServerFrom", From));
 
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         public void Delete()
@@ -103,9 +114,15 @@ namespace MassMail.Core
             command.CommandType = System.Data.CommandType.StoredProcedure;
             command.Parameters.Add(new SqlParameter("ServerGuid", Guid));
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         internal static Server Fill(SqlDataReader reader)

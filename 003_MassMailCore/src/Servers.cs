@@ -24,17 +24,22 @@ namespace MassMail.Core
 
             command.CommandType = System.Data.CommandType.StoredProcedure;
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            while (reader.Read())
+            try
             {
-                servers.Add(Server.Fill(reader));
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
+                while (reader.Read())
+                {
+                    servers.Add(Server.Fill(reader));
+                }
+
+                reader.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return servers;
 

@@ -30,17 +30,22 @@ namespace MassMail.Core
             command.CommandType = System.Data.CommandType.StoredProcedure;
             command.Parameters.Add(new SqlParameter("SettingName", name));
             command.Connection.Open();
-
-            SqlDataReader reader = command.ExecuteReader();
-
-            while (reader.Read())
+            try
             {
-                setting = Setting.Fill(reader);
-            }
+                SqlDataReader reader = command.ExecuteReader();
 
-            reader.Close();
-            command.Connection.Close();
-            command.Dispose();
+                while (reader.Read())
+                {
+                    setting = Setting.Fill(reader);
+                }
+
+                reader.Close();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
 
             return setting;
 
@@ -58,9 +63,15 @@ namespace MassMail.Core
             command.Parameters.Add(new SqlParameter("SettingName", Name));
             command.Parameters.Add(new SqlParameter("SettingValue", Value));
             command.Connection.Open();
-            command.ExecuteNonQuery();
-            command.Connection.Close();
-            command.Dispose();
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            finally
+            {
+                command.Connection.Close();
+                command.Dispose();
+            }
         }
 
         internal static Setting Fill(SqlDataReader reader)

@@ -151,6 +151,9 @@ namespace MassMail.Tests
             Assert.True(loaded.Authentication);
             Assert.Equal(587, loaded.Port);
             Assert.Equal("user", loaded.Username);
+            Assert.Null(Server.GetDefault());
+            TestDatabase.Scalar("UPDATE Servers SET [Default]=1");
+            Assert.Equal(server.Guid, Server.GetDefault().Guid);
 
             loaded.Delete();
             Assert.Empty(Servers.Load());
@@ -177,6 +180,10 @@ namespace MassMail.Tests
         {
             Server server = _sink.SaveServer();
             Group group = SaveGroup("News");
+            // As the recipients grid saves an edited e-mail: no check; sorted first.
+            Recipient unsendable = new Recipient("ann.example.org");
+            unsendable.Groups.Add(group);
+            unsendable.Save();
             Subscribe("ann@example.org\r\nbob@example.org", false, group);
             Subscribe("carl@example.org", false, SaveGroup("Other"));
             List<string> reports = new List<string>();
@@ -195,8 +202,9 @@ namespace MassMail.Tests
 
             Assert.Equal(2, _sink.Received);
             Assert.Contains("Subject: Issue 1", _sink.Messages[0]);
-            Assert.Contains("SETPROGRESS|2", reports);
-            Assert.Equal(2, reports.FindAll(r => r == "UPDATEPROGRESS|1").Count);
+            Assert.Contains("SETPROGRESS|3", reports);
+            Assert.Contains(reports, r => r.EndsWith("ann.example.org failed.|-1"));
+            Assert.Equal(3, reports.FindAll(r => r == "UPDATEPROGRESS|1").Count);
             Assert.Contains(reports, r => r.EndsWith("Queue completed.|-1"));
         }
     }

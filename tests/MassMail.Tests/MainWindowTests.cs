@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Delta.SqlTools;
@@ -59,11 +62,12 @@ namespace MassMail.Tests
         }
 
         /// <summary>
-        /// Clicks a button whose handler shows a modal message, and closes that message as a user
-        /// presses OK.
+        /// Runs an action that shows modal messages, and closes each message as a user presses OK
+        /// or No; returns their titles.
         /// </summary>
-        private void ClickAndCloseMessage(string button)
+        private List<string> CloseMessagesDuring(Action action)
         {
+            List<string> titles = new List<string>();
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
             {
                 timer.Interval = 100;
@@ -73,14 +77,21 @@ namespace MassMail.Tests
                     {
                         if (form != _form && form.Modal)
                         {
+                            titles.Add(form.Text);
                             form.Close();
                             break;
                         }
                     }
                 };
                 timer.Start();
-                Click(button);
+                action();
             }
+            return titles;
+        }
+
+        private void ClickAndCloseMessage(string button)
+        {
+            CloseMessagesDuring(() => Click(button));
         }
 
         private static bool PumpUntil(Func<bool> done)
@@ -94,16 +105,42 @@ namespace MassMail.Tests
             return done();
         }
 
-        [Fact]
-        public void TestConnection_returns_null_on_the_server_and_the_error_on_a_closed_port()
+        private static string ClosedPortConnectionString()
         {
-            Assert.Null(SqlTools.TestConnection(TestDatabase.ConnectionString));
-
             TcpListener closed = new TcpListener(System.Net.IPAddress.Loopback, 0);
             closed.Start();
             int port = ((System.Net.IPEndPoint)closed.LocalEndpoint).Port;
             closed.Stop();
-            Assert.NotNull(SqlTools.TestConnection("Data Source=127.0.0.1," + port + ";Initial Catalog=x;User ID=sa;Password=x;Connect Timeout=5"));
+            return "Data Source=127.0.0.1," + port + ";Initial Catalog=x;User ID=sa;Password=x;Connect Timeout=5";
+        }
+
+        [Fact]
+        public void TestConnection_returns_null_on_the_server_and_the_error_on_a_closed_port()
+        {
+            Assert.Null(SqlTools.TestConnection(TestDatabase.ConnectionString));
+            Assert.NotNull(SqlTools.TestConnection(ClosedPortConnectionString()));
+        }
+
+        [Fact]
+        public void Start_whose_connection_test_fails_shows_the_error_and_ends_without_upgrading()
+        {
+            // Mono's cached connection strings stay writable, as Program's own handler relies on.
+            ConnectionStringSettingsCollection settings = ConfigurationManager.ConnectionStrings;
+            string connection = settings["Connection"].ConnectionString;
+            settings.Remove("Connection");
+            settings.Add(new ConnectionStringSettings("Connection", ClosedPortConnectionString()));
+            try
+            {
+                MethodInfo main = typeof(frmMain).Assembly.EntryPoint;
+                List<string> titles = CloseMessagesDuring(() => main.Invoke(null, new object[] { new string[0] }));
+
+                Assert.Equal(new[] { "Error" }, titles.ToArray());
+            }
+            finally
+            {
+                settings.Remove("Connection");
+                settings.Add(new ConnectionStringSettings("Connection", connection));
+            }
         }
 
         [Fact]
