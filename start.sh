@@ -15,5 +15,5 @@ fi
 if ! listening 2525; then
   python3 -m smtpd -n -c DebuggingServer 127.0.0.1:2525 > smtp.log 2>&1 &
 fi
-cd 002_MassMail/bin/Debug/net48
+cd MassMail/bin/Debug/net48
 if [ -n "${DISPLAY:-}" ]; then mono MassMail.exe; else xvfb-run -a mono MassMail.exe; fi
