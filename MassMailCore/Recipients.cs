@@ -313,9 +313,8 @@ namespace MassMail.Core
                         foreach (Group group in groups)
                         {
                             temp.Delete(group);
-                            // Groups.Remove is assumed to match by Guid; if it compares
-                            // references, the loaded group will not be removed and Count stays
-                            // above zero.
+                            // Groups.Remove matches by Guid, so the reloaded group leaves
+                            // temp's list too.
                             temp.Groups.Remove(group);
                         }
 
