@@ -93,14 +93,16 @@ namespace MassMail.Core.Sql
                 return;
             }
 
-            foreach (string sql in Version1)
+            using (SqlConnection connection = new SqlConnection(ConfigurationManager.ConnectionStrings["Connection"].ConnectionString))
             {
-                SqlCommand command = new SqlCommand(sql,
-                    new SqlConnection(ConfigurationManager.ConnectionStrings["Connection"].ConnectionString));
-                command.Connection.Open();
-                command.ExecuteNonQuery();
-                command.Connection.Close();
-                command.Dispose();
+                connection.Open();
+                foreach (string sql in Version1)
+                {
+                    using (SqlCommand command = new SqlCommand(sql, connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
             }
 
             Setting setting = new Setting();
